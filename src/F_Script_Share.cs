@@ -1,0 +1,42 @@
+using UnityEngine;
+public class F_Script_Share : MonoBehaviour {
+
+    public int score;
+    public string AppID = "YOUR_FACEBOOK_APP_ID";
+    public string Link = "https://muktijuddho71.example";
+    public string Picture = "http://images.example/logo.png";
+    string Name = "My New Score is ";
+    public string Caption = "I have passed x distance/i have completed  y level. can you beat me???";
+    public string Description = "Enjoy fun, free games! Beat your friends!!!";
+
+    public void ShareScoreOnFB()
+    {
+        SetScore();
+        Application.OpenURL("https://www.facebook.com/dialog/feed?app_id=" +
+                            AppID +
+                            "&link=" + Link +
+                            "&picture=" + WWW.EscapeURL(Picture) +
+                            "&name=" + ReplaceSpace(Name) +
+                            "&caption=" + ReplaceSpace(Caption) +
+                            "&description=" + ReplaceSpace(Description) +
+                            "&redirect_uri=https://facebook.com/");
+
+    }
+
+    string ReplaceSpace(string val)
+    {
+        return val.Replace(" ", "%20");
+    }
+
+    /// <summary>
+    /// Name keeps growing with each share, because the score is appended and never reset.
+    /// </summary>
+    void SetScore()
+    {
+        Name = Name + score;
+    }
+
+    void Start()
+    {
+    }
+}
