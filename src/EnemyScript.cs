@@ -64,6 +64,11 @@ public class EnemyScript : CharacterController {
         
     }
 
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        currentState.OnTriggerEnter(col);
+    }
+
     public void ChangeState(IEnemyState newState)
     {
         if(currentState != null)

@@ -24,6 +24,7 @@ public class InventoryManager : MonoBehaviour
     {
         instance = this;
         DontDestroyOnLoad(instance);
+        LoadInventory();
     }
 
     //method for loading the value from PlayerPrefs
