@@ -194,11 +194,12 @@ public class GameController : MonoBehaviour
             Battledistance[i] = minBTiger;
             minBTiger += minBTiger;
         }
-        // Input stays off until ControlOkPressed.
+        // Input stays off until ControlOkPressed, unless the controls panel is not shown.
         player.ActiveControl = false;
         if (Scores.NotFirstTime)
         {
             ControlsPanel.SetActive(false);
+            player.ActiveControl = true;
         }
 
         this.Collectables = new int[1];

@@ -92,12 +92,12 @@ public class PlayerController : CharacterController
         if (Input.GetKeyDown(KeyCode.Space))
         {
 
-            jump = true;
+            Jump();
         }
         if (Input.GetKeyDown(KeyCode.J))
         {
 
-            attack = true;
+            Attack();
             
 
         }
@@ -105,7 +105,7 @@ public class PlayerController : CharacterController
         if (Input.GetKeyDown(KeyCode.K))
         {
 
-            block = true;
+            Block();
             
 
         }
