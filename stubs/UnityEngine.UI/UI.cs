@@ -18,6 +18,9 @@ namespace UnityEngine.UI
     public class Toggle : Behaviour
     {
         public bool isOn;
+
+        /// <summary>What a click on the toggle does.</summary>
+        public void OnPointerClick() { isOn = !isOn; }
     }
 
     public class ToggleGroup : Behaviour { }

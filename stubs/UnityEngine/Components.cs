@@ -150,6 +150,13 @@ namespace UnityEngine
 
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        float value = 1f;
+
+        /// <summary>Kept between 0 and 1.</summary>
+        public float alpha
+        {
+            get { return value; }
+            set { this.value = Mathf.Clamp(value, 0f, 1f); }
+        }
     }
 }

@@ -12,7 +12,13 @@ namespace UnityEngine
         static int count;
         internal readonly int id = ++count;
         internal bool destroyed;
-        public string name;
+        string objectName;
+
+        public string name
+        {
+            get { return this is Component c ? c.gameObject.name : objectName; }
+            set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
+        }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
         public static bool operator ==(Object a, Object b) { return IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b); }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's 2D physics. It is not Unity's physics: boxes only; bodies fall under gravity and come
-// to rest on top of solid colliders, with no other collision response; trigger messages go to both objects.
+// to rest (and stop) on top of solid colliders, with no other collision response; trigger messages go to both objects.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -107,7 +107,7 @@ namespace UnityEngine
                 }
                 if (top == float.MinValue) continue;
                 body.transform.position = body.transform.position + new Vector3(0f, top - box.min.y);
-                body.velocity = new Vector2(body.velocity.x, 0f);
+                body.velocity = new Vector2(0f, 0f);
             }
 
             all = Colliders();
