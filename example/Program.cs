@@ -70,7 +70,8 @@ public static class Program
     public static void Click(string objectName, string method, string argument)
     {
         GameObject go = GameObject.Find(objectName);
-        MonoBehaviour target = go == null ? null : go.GetComponentsInChildren<MonoBehaviour>().FirstOrDefault(b => b.gameObject == go && b.GetType().GetMethod(method) != null);
+        Behaviour target = go == null ? null : go.GetComponentsInChildren<Behaviour>().OrderBy(b => b is MonoBehaviour ? 0 : 1)
+            .FirstOrDefault(b => b.gameObject == go && b.GetType().GetMethod(method) != null);
         if (target == null)
         {
             Console.WriteLine("no active " + objectName + " with " + method);

@@ -13,7 +13,8 @@ public class TouchControl : MonoBehaviour
         player = GetComponent<PlayerController>();
     }
 
-    void Update()
+    // Reads after TouchInputs has taken this frame's swipe.
+    void LateUpdate()
     {
         SwipeDirection direction = TouchInputs.Instance.Direction;
 

@@ -37,7 +37,11 @@ namespace UnityEngine
         /// <summary>Destroys every object and resets time and input, so that a test starts clean.</summary>
         public static void Reset()
         {
-            foreach (GameObject o in Objects.ToList()) o.destroyed = true;
+            foreach (GameObject o in Objects.ToList())
+            {
+                o.destroyed = true;
+                foreach (Component c in o.components) c.destroyed = true;
+            }
             Objects.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -72,16 +76,16 @@ namespace UnityEngine
             foreach (Animator a in Live<Animator>()) a.Tick();
             foreach (Coroutine c in coroutines.ToList())
                 if (!c.owner) c.done = true;
-                else if (!c.done && c.resumeFrame <= frameCount && Time.timeD >= c.resumeTime) c.Resume();
+                else if (!c.done && c.resumeFrame <= frameCount && Time.timeD >= c.resumeTime - 1e-6) c.Resume();
             coroutines.RemoveAll(c => c.done);
-            foreach (var call in invokes.Where(i => i.time <= Time.timeD).ToList())
+            foreach (var call in invokes.Where(i => i.time <= Time.timeD + 1e-6).ToList())
             {
                 invokes.Remove(call);
                 if (call.owner) Send(call.owner, call.method);
             }
             Broadcast("LateUpdate");
             Input.EndFrame();
-            foreach (var d in destroys.Where(d => d.time <= Time.timeD).ToList())
+            foreach (var d in destroys.Where(d => d.time <= Time.timeD + 1e-6).ToList())
             {
                 destroys.Remove(d);
                 DestroyNow(d.obj);

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float time { get { return (float)timeD; } }
         public static float deltaTime { get { return Engine.Step * timeScale; } }
 
-        internal static void Advance() { timeD += deltaTime; }
+        internal static void Advance() { timeD += 0.02 * timeScale; }
 
         internal static void Reset()
         {
