@@ -23,14 +23,6 @@ public class JobTests : GameTest
     [Fact]
     public void MenuPanelsOpenAndCloseAndStartPlayAndExitLeaveTheMenu()
     {
-        Click("MenuController", "InventoryPressed");
-        Assert.NotNull(Obj("InventoryPanel"));
-        Click("MenuController", "InventoryBackPressed", "InventoryPanel");
-        Assert.Null(Obj("InventoryPanel"));
-        Click("MenuController", "AchievmentPressed");
-        Click("MenuController", "BackPressed", "AchievmentPanel");
-        Assert.Null(Obj("AchievmentPanel"));
-
         Click("MenuController", "PlayPressed", "PlayButton");
         Assert.True(Obj("PlayButton").GetComponent<AudioSource>().isPlaying);
         Assert.NotEqual("", PlayerPrefs.GetString("inventory0"));
@@ -40,6 +32,13 @@ public class JobTests : GameTest
         Assert.Equal("jungle", Engine.SceneName);
 
         Restart();
+        Click("MenuController", "InventoryPressed");
+        Assert.NotNull(Obj("InventoryPanel"));
+        Click("MenuController", "InventoryBackPressed", "InventoryPanel");
+        Assert.Null(Obj("InventoryPanel"));
+        Click("MenuController", "AchievmentPressed");
+        Click("MenuController", "BackPressed", "AchievmentPanel");
+        Assert.Null(Obj("AchievmentPanel"));
         Click("MenuController", "StartPressed");
         Assert.NotNull(Obj("LoadingPanel"));
         Engine.RunFrames(1);
@@ -233,6 +232,11 @@ public class JobTests : GameTest
         Assert.Equal(walls[1].transform.position.x + 4f, cam.xMax);
         Assert.Equal(walls[2].transform.position.x - 4f, cam.xMin);
         Assert.Null(Obj("LeftEnd"));
+        Vector3 at = Player.transform.position;
+        Player.transform.position = new Vector3(cam.xMax + 10f, 0f);
+        Run(0.02f);
+        Assert.Equal(cam.xMax, cam.transform.position.x);
+        Player.transform.position = at;
         Assert.Equal(enemy.IsFox ? "?!" : null, Obj("FoxWonder") == null ? null : Text("FoxWonder"));
 
         Click("Player", "Moveforward");
@@ -342,6 +346,14 @@ public class JobTests : GameTest
         Click("GameController", "PauseBack");
         Assert.Null(Obj("PausePanel"));
         Assert.Equal(1f, Time.timeScale);
+
+        Player.StartCoroutine(Player.TakeDamage(20f));
+        Restart();
+        Click("MenuController", "StartPressed");
+        Engine.RunFrames(2);
+        Assert.Null(Obj("Controls"));
+        Click("Player", "Moveforward");
+        Assert.Equal(1f, Player.hor);
     }
 
     [Fact]
