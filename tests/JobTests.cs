@@ -233,7 +233,7 @@ public class JobTests : GameTest
         Assert.Equal(walls[2].transform.position.x - 4f, cam.xMin);
         Assert.Null(Obj("LeftEnd"));
         Vector3 at = Player.transform.position;
-        Player.transform.position = new Vector3(cam.xMax + 10f, 0f);
+        Player.transform.position = new Vector3(cam.xMax + 1f, 0f);
         Run(0.02f);
         Assert.Equal(cam.xMax, cam.transform.position.x);
         Player.transform.position = at;
