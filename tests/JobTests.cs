@@ -137,8 +137,10 @@ public class JobTests : GameTest
         Input.PressKey(KeyCode.Space);
         Run(0.3f);
         Assert.True(p.transform.position.y > 1f && !p.isOnGround);
+        Assert.Equal(1f, p.anim.GetLayerWeight(1));
         Run(1.5f);
         Assert.True(p.isOnGround);
+        Assert.Equal(0f, p.anim.GetLayerWeight(1));
         Assert.Equal(0f, p.transform.position.y, 2);
         Assert.True(p.GetComponent<AudioSource>().isPlaying);
 
@@ -168,6 +170,7 @@ public class JobTests : GameTest
         Assert.Equal(1.2f, p.hor);
         Run(5.1f);
         Assert.True(p.BellSound.isPlaying);
+        Assert.Equal(1.2f, p.anim.GetFloat("speed"));
     }
 
     [Fact]

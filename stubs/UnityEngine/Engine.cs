@@ -37,11 +37,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and resets time and input, so that a test starts clean.</summary>
         public static void Reset()
         {
-            foreach (GameObject o in Objects.ToList())
-            {
-                o.destroyed = true;
-                foreach (Component c in o.components) c.destroyed = true;
-            }
+            foreach (GameObject o in Objects) MarkDestroyed(o);
             Objects.Clear();
             coroutines.Clear();
             invokes.Clear();
@@ -117,8 +113,7 @@ namespace UnityEngine
                 go.transform.SetParent(null, false);
                 foreach (GameObject o in go.Descendants(false).ToList())
                 {
-                    o.destroyed = true;
-                    foreach (Component c in o.components) c.destroyed = true;
+                    MarkDestroyed(o);
                     Objects.Remove(o);
                 }
             }
@@ -127,6 +122,12 @@ namespace UnityEngine
                 c.gameObject.components.Remove(c);
                 c.destroyed = true;
             }
+        }
+
+        static void MarkDestroyed(GameObject o)
+        {
+            o.destroyed = true;
+            foreach (Component c in o.components) c.destroyed = true;
         }
 
         internal static void ScheduleDestroy(Object obj, double time) { destroys.Add((obj, time)); }
@@ -175,7 +176,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls the named message on a component if its class has it, public or not, as Unity does.</summary>
-        public static void Send(Component target, string message, params object[] args)
+        internal static void Send(Component target, string message, params object[] args)
         {
             Type type = target.GetType();
             if (!methods.TryGetValue((type, message), out MethodInfo method))

@@ -63,8 +63,9 @@ namespace UnityEngine
 
         public static void IgnoreCollision(Collider2D a, Collider2D b, bool ignore)
         {
-            if (ignore) { ignored.Add((a, b)); ignored.Add((b, a)); }
-            else { ignored.Remove((a, b)); ignored.Remove((b, a)); }
+            if (!ignore) return;
+            ignored.Add((a, b));
+            ignored.Add((b, a));
         }
 
         public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask)
