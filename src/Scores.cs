@@ -52,14 +52,16 @@ public class Scores : MonoBehaviour
         instance = this;
         DontDestroyOnLoad(gameObject);
 
-        if (NotFirstTime)
+        object saved = PPserialization.Load("collectables");
+        if (saved != null)
         {
-            collectables = (Collectables)PPserialization.Load("collectables");
+            collectables = (Collectables)saved;
             showTutorial = (bool)PPserialization.Load("showTutorial");
         }
-        if (PPserialization.Load("achievements") != null)
+        saved = PPserialization.Load("achievements");
+        if (saved != null)
         {
-            achievements = (Achievement[])PPserialization.Load("achievements");
+            achievements = (Achievement[])saved;
         }
     }
 

@@ -92,6 +92,7 @@ namespace UnityEngine
         internal static void Simulate()
         {
             List<Collider2D> all = Colliders();
+            var bodies = all.ToDictionary(c => c, c => c.GetComponentInParent<Rigidbody2D>());
             foreach (Rigidbody2D body in Engine.Live<Rigidbody2D>().ToList())
             {
                 Collider2D own = body.GetComponent<Collider2D>();
@@ -102,7 +103,7 @@ namespace UnityEngine
                 float top = float.MinValue;
                 foreach (Collider2D c in all)
                 {
-                    if (c.isTrigger || c.GetComponentInParent<Rigidbody2D>() == body || ignored.Contains((own, c))) continue;
+                    if (c.isTrigger || bodies[c] == body || ignored.Contains((own, c))) continue;
                     var b = c.Bounds;
                     if (b.min.x < box.max.x && box.min.x < b.max.x && b.max.y <= bottom + 0.001f && b.max.y >= box.min.y && b.max.y > top) top = b.max.y;
                 }
@@ -111,8 +112,6 @@ namespace UnityEngine
                 body.velocity = new Vector2(0f, 0f);
             }
 
-            all = Colliders();
-            var bodies = all.ToDictionary(c => c, c => c.GetComponentInParent<Rigidbody2D>());
             var bounds = all.ToDictionary(c => c, c => c.Bounds);
             var now = new HashSet<(Collider2D, Collider2D)>();
             foreach (Collider2D a in all.Where(c => bodies[c] != null))
