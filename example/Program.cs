@@ -47,6 +47,7 @@ public static class Program
                 return true;
             case "click" when w.Length == 3 || w.Length == 4:
                 Click(w[1], w[2], w.Length == 4 ? w[3] : null);
+                Engine.RunFrames(1);
                 return true;
         }
         return false;
