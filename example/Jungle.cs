@@ -140,7 +140,8 @@ public static partial class Scenes
         Box(go, GroundLength, 2f, false, GroundLength / 2f, -1f);
         Make("End", go, GroundLength, 0f);
         GroundScript ground = go.AddComponent<GroundScript>();
-        Set(ground, "DistanceFromPlayer", GroundLength + 5f);
+        // kept until it is behind the left edge (GameController.LEFT_DISTANCE, 20), with 5 to spare
+        Set(ground, "DistanceFromPlayer", GroundLength + 20f + 5f);
         return ground;
     }
 

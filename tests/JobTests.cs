@@ -111,21 +111,21 @@ public class JobTests : GameTest
         Play();
         GameObject tile = Obj("Background0");
         Click("Player", "Moveforward");
-        Run(19f);
+        Run(13f);
 
-        Assert.InRange(Game.distance, 90f, 96f);
+        Assert.InRange(Game.distance, 60f, 66f);
         Assert.Equal(Mathf.RoundToInt(Game.distance) + "/200", Text("MileStoneText"));
         Assert.False(Game.Grounds[0].activeSelf);
-        Assert.True(Game.currentStageIndex >= 4);
+        Assert.True(Game.currentStageIndex >= 3);
         GroundScript placed = Game.Grounds[Game.groundIndx].GetComponent<GroundScript>();
-        Assert.Equal(120f, placed.transform.position.x);
+        Assert.Equal(80f, placed.transform.position.x);
         Assert.Contains(Get<GameObject[]>(placed, "Obstacles"), o => o.activeSelf);
         Assert.Contains(Get<GameObject[]>(placed, "Collectables"), o => o.activeSelf);
         Assert.Equal(Player.transform.position.x - 20f, Obj("LeftEnd").transform.position.x, 3);
         Assert.Equal(120f, tile.transform.position.x);
         GameObject[] trees = Get<GameObject[]>(Object.FindObjectOfType<TreeManager>(), "LayerOneTrees");
         Assert.Contains(trees, t => t.activeSelf && t.transform.position.x > Player.transform.position.x);
-        Assert.Equal("2:10", Text("Timer"));
+        Assert.Equal("2:16", Text("Timer"));
     }
 
     [Fact]
