@@ -69,6 +69,7 @@ public class InventoryButtonPressed : MonoBehaviour {
         Scores.Instance.collectables.Banana -= InventoryManager.Instance.inventory[Index].BananaToUnlock;
 
         InventoryManager.Instance.inventory[Index].IsUnlocked = true; 
+        Scores.Instance.Save();
 
     }
 
