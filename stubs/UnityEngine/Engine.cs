@@ -101,6 +101,7 @@ namespace UnityEngine
             finally { Loading = false; }
             foreach (GameObject o in Objects.Skip(first).Where(o => o.activeInHierarchy).ToList())
                 foreach (Component c in o.components.ToList()) Activate(o, c);
+            RunStarts();
         }
 
         static void DestroyNow(Object obj)
