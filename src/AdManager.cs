@@ -18,10 +18,11 @@ public class AdManager : MonoBehaviour
         Instance = this;
         // Survives scene loads; another AdManager's Start would overwrite Instance.
         DontDestroyOnLoad(gameObject);
-        // Only the banner and interstitial IDs are passed; RewardAd is not used here.
         admob.Admob.Instance().initAdmob(BannerAd, VideoAd);
-        // Preloads an interstitial so the first ShowVideo can find one ready.
+        // Preloads an interstitial so the first ShowVideo can find one ready, and a rewarded video
+        // for ShowReward.
         admob.Admob.Instance().loadInterstitial();
+        admob.Admob.Instance().loadRewardedVideo(RewardAd);
     }
 
     public void LoadVideo()

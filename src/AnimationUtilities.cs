@@ -9,10 +9,10 @@ public class AnimationUtilities : StateMachineBehaviour
 
 	public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
 	{
-		// The clip is swapped in only if grounded on entry.
+		// The clip is swapped in on entry; it starts at once only if grounded, else on landing.
+        animator.gameObject.GetComponent<AudioSource>().clip = Audio;
 		if(animator.gameObject.GetComponent<PlayerController>().isOnGround)
 		{
-            animator.gameObject.GetComponent<AudioSource>().clip = Audio;
             animator.gameObject.GetComponent<AudioSource>().Stop();
             animator.gameObject.GetComponent<AudioSource>().Play();
 		}

@@ -6,6 +6,7 @@ public class FBShareNonSDK : MonoBehaviour
     public string Link = "https://muktijuddho71.example";
     public string Picture = "http://images.example/logo.png";
     string Name = "My New Score is ";
+    string ScoreName;
     public string Caption = "Jordan Reyes won't be able of a Love Marriage!!! Will you bate on this???";
     public string Description = "Enjoy fun, free games! Bate your friens!!!";
 
@@ -16,7 +17,7 @@ public class FBShareNonSDK : MonoBehaviour
                             AppID +
                             "&link=" + Link +
                             "&picture=" + WWW.EscapeURL(Picture) +
-                            "&name=" + ReplaceSpace(Name) +
+                            "&name=" + ReplaceSpace(ScoreName) +
                             "&caption=" + ReplaceSpace(Caption) +
                             "&description=" + ReplaceSpace(Description) +
                             "&redirect_uri=https://facebook.com/");
@@ -29,12 +30,12 @@ public class FBShareNonSDK : MonoBehaviour
     }
 
     /// <summary>
-    /// Appends to Name each time it is called, so sharing twice adds the score twice.
+    /// Sets the shared name: Name followed by the score, afresh on each share.
     /// </summary>
     void SetScore()
     {
         string Scoreval = score.ToString();
-        Name = Name + Scoreval;
+        ScoreName = Name + Scoreval;
     }
 
     void Start()

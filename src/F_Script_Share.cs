@@ -6,6 +6,7 @@ public class F_Script_Share : MonoBehaviour {
     public string Link = "https://muktijuddho71.example";
     public string Picture = "http://images.example/logo.png";
     string Name = "My New Score is ";
+    string ScoreName;
     public string Caption = "I have passed x distance/i have completed  y level. can you beat me???";
     public string Description = "Enjoy fun, free games! Beat your friends!!!";
 
@@ -16,7 +17,7 @@ public class F_Script_Share : MonoBehaviour {
                             AppID +
                             "&link=" + Link +
                             "&picture=" + WWW.EscapeURL(Picture) +
-                            "&name=" + ReplaceSpace(Name) +
+                            "&name=" + ReplaceSpace(ScoreName) +
                             "&caption=" + ReplaceSpace(Caption) +
                             "&description=" + ReplaceSpace(Description) +
                             "&redirect_uri=https://facebook.com/");
@@ -29,11 +30,11 @@ public class F_Script_Share : MonoBehaviour {
     }
 
     /// <summary>
-    /// Name keeps growing with each share, because the score is appended and never reset.
+    /// Sets the shared name: Name followed by the score, afresh on each share.
     /// </summary>
     void SetScore()
     {
-        Name = Name + score;
+        ScoreName = Name + score;
     }
 
     void Start()

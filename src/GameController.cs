@@ -1003,8 +1003,9 @@ public class GameController : MonoBehaviour
         player.health = 20f;
         player.dead = false;
         player.IsHurt = false;
+        ShowEndTimer = true;
         // A 60-second floor keeps HandleGameOver from showing game over again straight away after
-        // a revive with an empty timer.
+        // a revive with an empty timer; when it runs out too, the run ends again.
         if (timer < 60)
         {
             timer = 60;

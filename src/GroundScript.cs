@@ -37,11 +37,12 @@ public class GroundScript : MonoBehaviour
         player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>(); 
     }
 
+    // A reused battle tile comes back unarmed; SetObstacles arms it when a battle is due.
     private void OnEnable()
     {
         if (IsBattleGround)
         {
-            Trigger.SetActive(true);
+            Trigger.SetActive(false);
         }
     }
 
@@ -192,11 +193,12 @@ public class GroundScript : MonoBehaviour
         //below the medium level, avoid an already active obstacle and an upper obstacle during a tiger chase
         if (GameController.instance.currentStageIndex < GameController.instance.MEDIUM_LEVEL_STAGENUM)
         {
-            // This loop only ends when some obstacle is inactive and, during a tiger chase, not
-            // tagged UpperObstacle; if none qualifies it never exits.
+            // Rerolls within the same range as above. This loop only ends when some obstacle there
+            // is inactive and, during a tiger chase, not tagged UpperObstacle; if none qualifies it
+            // never exits.
             while (Obstacles[ObstacleIndex].activeInHierarchy || GameController.instance.TigerExist && Obstacles[ObstacleIndex].gameObject.tag == "UpperObstacle")
             {
-                ObstacleIndex = Random.Range(0, Obstacles.Length);
+                ObstacleIndex = Random.Range(0, GameController.instance.currentStageIndex < GameController.instance.EASY_LEVEL_STAGENUM ? GameController.instance.EASY_OBSTACLE_COUNT : Obstacles.Length);
             }
         }
        

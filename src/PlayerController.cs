@@ -61,10 +61,19 @@ public class PlayerController : CharacterController
 
     }
 
+    // Key-down is true for one frame only, and a frame may have no physics step, so keys are read
+    // here, on every frame that is not paused.
+    void Update()
+    {
+        if (Time.timeScale > 0f)
+        {
+            HandleInput();
+        }
+    }
+
     private void FixedUpdate()
     {
         
-            HandleInput();
             HandleSpeed();
             
             HandleMovement(hor);
@@ -364,7 +373,8 @@ public class PlayerController : CharacterController
     public void Die()
     {
 
-        if (health <= 0)
+        // Once per death: a later hit, or an earlier hurt that ends after it, finds dead set.
+        if (health <= 0 && !dead)
         {
             
             DieSound.Stop();

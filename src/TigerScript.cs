@@ -155,7 +155,7 @@ public class TigerScript : MonoBehaviour {
 
             // Applies when the player is at least 3 units above and within 1.5 horizontally.
             // TigergoTimer then counts down from 10 s; at zero it sets goflag and turns the tiger
-            // left.
+            // left. Upflag clears once the player is less than 3 units above.
             if ( player.transform.position.y - transform.position.y >=3)
             {
                 if( Mathf.Abs(player.transform.position.x - transform.position.x) < 1.5f)
@@ -179,6 +179,10 @@ public class TigerScript : MonoBehaviour {
                 }
 
                 }
+            }
+            else
+            {
+                Upflag = false;
             }
 
             if ((xDir < 0 && facingRight) || (xDir > 0 && !facingRight))

@@ -35,7 +35,8 @@ public class TouchInputs : MonoBehaviour {
         // Reset every frame, so a swipe is reported only on the frame the button is released.
         Direction = SwipeDirection.none;
 
-        if(Input.GetMouseButton(0))
+        // The start point is taken once, when the button goes down.
+        if(Input.GetMouseButtonDown(0))
         {
             touchPosition = Input.mousePosition;
         }

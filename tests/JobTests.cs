@@ -119,13 +119,21 @@ public class JobTests : GameTest
         Assert.True(Game.currentStageIndex >= 3);
         GroundScript placed = Game.Grounds[Game.groundIndx].GetComponent<GroundScript>();
         Assert.Equal(80f, placed.transform.position.x);
-        Assert.Contains(Get<GameObject[]>(placed, "Obstacles"), o => o.activeSelf);
+        GameObject[] obstacles = Get<GameObject[]>(placed, "Obstacles");
+        Assert.Contains(obstacles, o => o.activeSelf);
         Assert.Contains(Get<GameObject[]>(placed, "Collectables"), o => o.activeSelf);
         Assert.Equal(Player.transform.position.x - 20f, Obj("LeftEnd").transform.position.x, 3);
         Assert.Equal(120f, tile.transform.position.x);
         GameObject[] trees = Get<GameObject[]>(Object.FindObjectOfType<TreeManager>(), "LayerOneTrees");
         Assert.Contains(trees, t => t.activeSelf && t.transform.position.x > Player.transform.position.x);
         Assert.Equal("2:16", Text("Timer"));
+
+        for (int i = 0; i < 8; i++)
+        {
+            for (int o = 0; o < obstacles.Length; o++) obstacles[o].SetActive(o < 3);
+            placed.SpawnObjects();
+            Assert.True(obstacles[3].activeSelf && !obstacles[4].activeSelf);
+        }
     }
 
     [Fact]
@@ -226,6 +234,14 @@ public class JobTests : GameTest
     {
         Play();
         Game.currentStageIndex = 8;
+        GameController.CanSpawn = true;
+        Run(0.02f);
+        Assert.False(Get<GameObject>(Game.Grounds[8].GetComponent<GroundScript>(), "Trigger").activeSelf);
+
+        Restart();
+        Play();
+        Game.currentStageIndex = 8;
+        Game.distance = 51f;
         Click("Player", "Moveforward");
         RunUntil(() => Game.isBattleExist, 20f);
         EnemyScript enemy = Object.FindObjectOfType<EnemyScript>();
@@ -267,6 +283,11 @@ public class JobTests : GameTest
         RunUntil(() => Object.FindObjectOfType<TigerScript>() != null, 30f);
         TigerScript tiger = Object.FindObjectOfType<TigerScript>();
         RunUntil(() => tiger.chase && Game.TigerExist, 3f);
+        Player.transform.position = tiger.transform.position + new Vector3(0.5f, 4f);
+        Run(0.02f);
+        Player.transform.position = new Vector3(tiger.transform.position.x + 3f, 0f);
+        Run(0.02f);
+        Assert.True(tiger.walkSpeed > 9f);
         Click("Player", "Stop");
         RunUntil(() => Player.health < 20f, 10f);
         Assert.Equal(9f, Get<float>(Player, "walkSpeed"));
@@ -391,6 +412,14 @@ public class JobTests : GameTest
         Assert.False(Player.dead);
         Assert.Equal(20f, Player.health);
 
+        Time.timeScale = 10f;
+        RunUntil(() => Player.dead, 16f);
+        Saved.Mango = Saved.Banana = 200;
+        Click("GameController", "ReStartMango");
+        Run(6.2f);
+        Time.timeScale = 1f;
+        Assert.True(Player.dead);
+
         Click("GameController", "HomePressed");
         Run(0.1f);
         Assert.Equal("MenuScene", Engine.SceneName);
@@ -424,6 +453,7 @@ public class JobTests : GameTest
         string printed = Printed(() =>
         {
             Restart();
+            Assert.True(AdManager.Instance.ShowReward());
             Play();
             Player.StartCoroutine(Player.TakeDamage(20f));
             Run(0.1f);
@@ -433,6 +463,7 @@ public class JobTests : GameTest
         Assert.Contains("[ad] banner shown: defaultBanner", printed);
         Assert.Contains("[ad] banner removed: defaultBanner", printed);
         Assert.Contains("[ad] interstitial shown", printed);
+        Assert.Contains("[ad] rewarded video shown", printed);
 
         Click("GameController", "ControlOkPressed");
         Player.StartCoroutine(Player.TakeDamage(20f));
@@ -449,11 +480,14 @@ public class JobTests : GameTest
     {
         string menu = Printed(() =>
         {
-            Click("FaceButton", "ShareScoreOnFB");
-            Click("ShareButton", "ShareScoreOnFB");
+            for (int i = 0; i < 2; i++)
+            {
+                Click("FaceButton", "ShareScoreOnFB");
+                Click("ShareButton", "ShareScoreOnFB");
+            }
         });
-        Assert.Equal(2, menu.Split("OpenURL: https://www.facebook.com/dialog/feed?app_id=").Length - 1);
-        Assert.Contains("&name=My%20New%20Score%20is%200&", menu);
+        Assert.Equal(4, menu.Split("OpenURL: https://www.facebook.com/dialog/feed?app_id=").Length - 1);
+        Assert.Equal(4, menu.Split("&name=My%20New%20Score%20is%200&").Length - 1);
 
         Play();
         Game.distance = 42.4f;

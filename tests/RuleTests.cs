@@ -179,7 +179,10 @@ public class DamageRuleTests : GameTest
         Click("Player", "Moveforward");
         Run(2f);
         int run = (int)Game.distance;
-        Player.StartCoroutine(Player.TakeDamage(20f));
+        Player.StartCoroutine(Player.TakeDamage(2f));
+        Player.StartCoroutine(Player.TakeDamage(18f));
+        Run(2.1f);
+        Player.StartCoroutine(Player.TakeDamage(2f));
         Run(0.1f);
         Assert.Equal(500, Saved.HighestDistance);
         Assert.Equal(run, Saved.distance);
@@ -264,6 +267,11 @@ public class TouchInputsTests : GameTest
             Program.Swipe(new Vector3(x1, y1), new Vector3(x2, y2));
             Assert.Equal(direction, TouchInputs.Instance.Direction);
         }
+        Input.mousePosition = new Vector3(400f, 240f);
+        Input.SetMouseButton(true);
+        Engine.RunFrames(1);
+        Program.Swipe(new Vector3(460f, 240f), new Vector3(500f, 240f));
+        Assert.Equal(SwipeDirection.Right, TouchInputs.Instance.Direction);
     }
 }
 

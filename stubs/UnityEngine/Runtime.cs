@@ -25,21 +25,23 @@ namespace UnityEngine
 
     public enum KeyCode { Space, J, K }
 
-    /// <summary>Set by the host: a key is down for one frame; the mouse button is held or released.</summary>
+    /// <summary>Set by the host: a key is down for one frame; the mouse button goes down, is held or released.</summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static bool held, released;
+        static bool held, pushed, released;
         public static Vector3 mousePosition { get; set; }
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && pushed; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && released; }
 
         public static void PressKey(KeyCode key) { down.Add(key); }
 
         public static void SetMouseButton(bool pressed)
         {
+            pushed = !held && pressed;
             released = held && !pressed;
             held = pressed;
         }
@@ -47,7 +49,7 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             down.Clear();
-            released = false;
+            pushed = released = false;
         }
 
         internal static void Reset()

@@ -1,6 +1,6 @@
 // Stand-in for the AdMob plug-in. It is not the plug-in and shows no ads: loading an interstitial makes one
-// ready, showing it prints and uses it up, banners print when shown and removed, and no rewarded video is
-// ever loaded.
+// ready, showing it prints and uses it up, banners print when shown and removed; a rewarded video loads and
+// shows the same way.
 using System;
 
 namespace admob
@@ -18,7 +18,7 @@ namespace admob
     public class Admob
     {
         static Admob instance;
-        bool interstitialReady;
+        bool interstitialReady, rewardedVideoReady;
         string banner;
 
         public static Admob Instance()
@@ -54,9 +54,15 @@ namespace admob
             Console.WriteLine("[ad] banner removed: " + instanceName);
         }
 
-        public bool isRewardedVideoReady() { return false; }
+        public void loadRewardedVideo(string rewardedVideoID) { rewardedVideoReady = true; }
 
-        /// <summary>Nothing loads a rewarded video, so there is never one to show.</summary>
-        public void showRewardedVideo() { }
+        public bool isRewardedVideoReady() { return rewardedVideoReady; }
+
+        public void showRewardedVideo()
+        {
+            if (!rewardedVideoReady) return;
+            rewardedVideoReady = false;
+            Console.WriteLine("[ad] rewarded video shown");
+        }
     }
 }
