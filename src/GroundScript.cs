@@ -178,8 +178,10 @@ public class GroundScript : MonoBehaviour
 
         // Easy stages pick from the first EASY_OBSTACLE_COUNT obstacles and only the first two
         // spawn points.
+        int obstacleCount = Obstacles.Length;
         if (GameController.instance.currentStageIndex < GameController.instance.EASY_LEVEL_STAGENUM) // If its a easy level , spawn  easy level obstacles
         {
+            obstacleCount = GameController.instance.EASY_OBSTACLE_COUNT;
             ObstaclePos = Random.Range(0, 2);
             ObstacleIndex = Random.Range(0, GameController.instance.EASY_OBSTACLE_COUNT);
 
@@ -193,12 +195,12 @@ public class GroundScript : MonoBehaviour
         //below the medium level, avoid an already active obstacle and an upper obstacle during a tiger chase
         if (GameController.instance.currentStageIndex < GameController.instance.MEDIUM_LEVEL_STAGENUM)
         {
-            // Rerolls within the same range as above. This loop only ends when some obstacle there
-            // is inactive and, during a tiger chase, not tagged UpperObstacle; if none qualifies it
-            // never exits.
+            // Rerolls among the same obstacleCount as above. This loop only ends when some obstacle
+            // there is inactive and, during a tiger chase, not tagged UpperObstacle; if none
+            // qualifies it never exits.
             while (Obstacles[ObstacleIndex].activeInHierarchy || GameController.instance.TigerExist && Obstacles[ObstacleIndex].gameObject.tag == "UpperObstacle")
             {
-                ObstacleIndex = Random.Range(0, GameController.instance.currentStageIndex < GameController.instance.EASY_LEVEL_STAGENUM ? GameController.instance.EASY_OBSTACLE_COUNT : Obstacles.Length);
+                ObstacleIndex = Random.Range(0, obstacleCount);
             }
         }
        
