@@ -25,7 +25,7 @@ public class CombatTextManager : MonoBehaviour {
 
     public void CreateText(Vector3 position, string Message, Color color)
     {
-        GameObject temp = Instantiate(TextPrefab, position, canvasTransform.rotation) as GameObject;
+        GameObject temp = Instantiate(TextPrefab, position, canvasTransform.rotation);
 
         temp.transform.SetParent(canvasTransform);
 

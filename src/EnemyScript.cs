@@ -135,7 +135,7 @@ public class EnemyScript : CharacterController {
     private void HandleUI()
     {
         // Example: health 30 and MaxHealth 120 give fill 0.25.
-        float fillAmount = (float)health / (float)MaxHealth;
+        float fillAmount = health / MaxHealth;
 
         if(HealthAmount > .25f)
         {

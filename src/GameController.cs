@@ -217,8 +217,7 @@ public class GameController : MonoBehaviour
     private int CalculateDifficultyLevel ()
     {
 
-        float highestDist = Scores.Instance.collectables.HighestDistance;
-        int difficultyLevel = ((int)highestDist/50);
+        int difficultyLevel = Scores.Instance.collectables.HighestDistance / 50;
 
         if (difficultyLevel > 52) {
             difficultyLevel = 52;
@@ -577,7 +576,7 @@ public class GameController : MonoBehaviour
         float barWidth;
         // Health is capped at 20 by BuyHealth and ReSpawn. For example, health 5 gives 0.25 and
         // stays green, while 4 gives 0.2 and turns red. Negative health shows an empty bar.
-        barWidth = (float)player.health / (float)20;
+        barWidth = player.health / 20f;
 
         if (barWidth > 0.25f) {
             HealthBar.color = Color.green;
@@ -758,10 +757,10 @@ public class GameController : MonoBehaviour
         if (Mathf.RoundToInt (distance) >= 200 && !Scores.Instance.achievements [0].unlocked) {
             Scores.Instance.achievements [0].unlocked = true;
             EarnAchiev (0);
-        } else if (Mathf.RoundToInt((int)Scores.Instance.collectables.Mango) >= 200 && !Scores.Instance.achievements [1].unlocked) {
+        } else if (Scores.Instance.collectables.Mango >= 200 && !Scores.Instance.achievements [1].unlocked) {
             Scores.Instance.achievements [1].unlocked = true;
             EarnAchiev (1);
-        } else if (Mathf.RoundToInt((int)Scores.Instance.collectables.Banana) >= 300 && !Scores.Instance.achievements [2].unlocked) {
+        } else if (Scores.Instance.collectables.Banana >= 300 && !Scores.Instance.achievements [2].unlocked) {
             Scores.Instance.achievements [2].unlocked = true;
             EarnAchiev (2);
         } else if (Tutorial.CompletedTutorial && !Scores.Instance.achievements [3].unlocked) {
@@ -770,10 +769,10 @@ public class GameController : MonoBehaviour
         } else if (Mathf.RoundToInt(distance) >= 700 && !Scores.Instance.achievements [4].unlocked) {
             Scores.Instance.achievements [4].unlocked = true;
             EarnAchiev (4);
-        } else if (Mathf.RoundToInt((int)Scores.Instance.collectables.Mango) >= 1000 && !Scores.Instance.achievements [5].unlocked) {
+        } else if (Scores.Instance.collectables.Mango >= 1000 && !Scores.Instance.achievements [5].unlocked) {
             Scores.Instance.achievements [5].unlocked = true;
             EarnAchiev (5);
-        } else if (Mathf.RoundToInt((int)Scores.Instance.collectables.Banana) >= 750 && !Scores.Instance.achievements [6].unlocked) {
+        } else if (Scores.Instance.collectables.Banana >= 750 && !Scores.Instance.achievements [6].unlocked) {
             Scores.Instance.achievements [6].unlocked = true;
             EarnAchiev (6);
         } else if (Scores.Instance.collectables.robber >= 2 && !Scores.Instance.achievements [7].unlocked) {
