@@ -34,8 +34,7 @@ public class FBShareNonSDK : MonoBehaviour
     /// </summary>
     void SetScore()
     {
-        string Scoreval = score.ToString();
-        ScoreName = Name + Scoreval;
+        ScoreName = Name + score;
     }
 
     void Start()

@@ -43,10 +43,8 @@ public class ShareToFacebook : MonoBehaviour {
     /// </summary>
     private string ReplaceSpace(string val)
     {
-        string str = "";
         // %20 is the URL percent-encoding of a space.
-        str = val.Replace(" ", "%20");
-        return str;
+        return val.Replace(" ", "%20");
     }
    
 }
