@@ -222,12 +222,12 @@ public class PlayerController : CharacterController
         {
             // A tiger chase forces a faster run and a faster animation; the animation speed is not
             // reset here once the tiger is gone.
-            walkSpeed = 6f;
+            walkSpeed = GameController.instance.PLAYER_FASTER_SPEED;
         }
 
         else if (GameController.instance.TigerExist)
         {
-            walkSpeed = 9f;
+            walkSpeed = GameController.instance.PLAYER_TIGERTIME_SPEED;
             anim.speed = 1.8f;
         }
     }

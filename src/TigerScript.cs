@@ -96,17 +96,17 @@ public class TigerScript : MonoBehaviour {
             {
                 if (!player.isOnGround)
                 {
-                    walkSpeed = 8f;
+                    walkSpeed = GameController.instance.TIGER_SPEED_AT_PLAYERJUMP;
                 }
                 else
                 {
-                    walkSpeed = 9.3f;
+                    walkSpeed = GameController.instance.TIGER_NORMAL_SPEED;
                 }
                 // Within 4 units the tiger runs at 9.5 and pounces at most once every 3 seconds
                 // while grounded.
                 if (Mathf.Abs(player.transform.position.x - transform.position.x) < 4)
                 {
-                    walkSpeed = 9.5f;
+                    walkSpeed = GameController.instance.TIGER_JUMP_SPEED;
                     if (IsOnground())
                     { jumpTimeDelay -= Time.deltaTime;
                         if (jumpTimeDelay <= 0)
