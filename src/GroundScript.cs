@@ -183,19 +183,19 @@ public class GroundScript : MonoBehaviour
         {
             obstacleCount = GameController.instance.EASY_OBSTACLE_COUNT;
             ObstaclePos = Random.Range(0, 2);
-            ObstacleIndex = Random.Range(0, GameController.instance.EASY_OBSTACLE_COUNT);
+            ObstacleIndex = Random.Range(0, obstacleCount);
 
         }
         else // If its  not an easy level , Spawn all obstacles
         {
             ObstaclePos = Random.Range(0,3);
-            ObstacleIndex = Random.Range(0, Obstacles.Length);
+            ObstacleIndex = Random.Range(0, obstacleCount);
         }
 
         //below the medium level, avoid an already active obstacle and an upper obstacle during a tiger chase
         if (GameController.instance.currentStageIndex < GameController.instance.MEDIUM_LEVEL_STAGENUM)
         {
-            // Rerolls among the same obstacleCount as above. This loop only ends when some obstacle
+            // Rerolls in the first pick's range. This loop only ends when some obstacle
             // there is inactive and, during a tiger chase, not tagged UpperObstacle; if none
             // qualifies it never exits.
             while (Obstacles[ObstacleIndex].activeInHierarchy || GameController.instance.TigerExist && Obstacles[ObstacleIndex].gameObject.tag == "UpperObstacle")
